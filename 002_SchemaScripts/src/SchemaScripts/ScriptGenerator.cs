@@ -1,0 +1,436 @@
+using System;
+using System.Data;
+using System.Runtime.CompilerServices;
+using SchemaScripts;
+using System.Windows.Forms;
+using System.Data.OleDb;
+using System.Data.OracleClient;
+using MySql.Data.MySqlClient;
+using System.Collections.Generic;
+namespace SchemaScripts
+{
+    internal class ScriptGenerator
+    {
+        private static string GetAutoIncrementColumn(string tableName, out long step, string connectionString)
+        {
+            DataTable table;
+            DataSet dataSet;
+            // Reads only the column metadata of the table. Disposing the DataSet afterwards still
+            // leaves the DataTable usable.
+            using (OleDbDataAdapter adapter = new OleDbDataAdapter(Native.NativeLibraryLoader.DecodeBase64Unicode("cwBlAGwAZQBjAHQAIAAqACAAZgByAG8AbQAgAFsA") + tableName + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAgAHcAaABlAHIAZQAgADEAPQAwAA=="), connectionString))
+            {
+                dataSet = new DataSet();
+                adapter.Fill(dataSet, tableName);
+                table = dataSet.Tables[0];
+                dataSet.Dispose();
+            }
+            string columnName = "";
+            long columnStep = 0;
+            // Only the first column with a nonzero AutoIncrementStep counts. If there is none, the
+            // method returns an empty name and a step of 0, and callers test for the empty name.
+            foreach (DataColumn column in table.Columns)
+            {
+                if (column.AutoIncrementStep != 0)
+                {
+                    columnName = column.Caption;
+                    columnStep = column.AutoIncrementStep;
+                    break;
+                }
+            }
+            step = columnStep;
+            return columnName;
+        }
+        private static List<string> GetKeyColumns(string tableName, string connectionString)
+        {
+            // GetColumnTable returns null when anything inside it throws, so a failing schema read
+            // ends here as a NullReferenceException on Rows.
+            DataTable columns = GetColumnTable(tableName, connectionString);
+            List<string> keyColumns = new List<string>();
+            foreach (DataRow row in columns.Rows)
+            {
+                // A column is treated as a key when this flag cell is non-empty. GetColumnTable
+                // fills the cell with a marker string for key columns and with "" for all others.
+                if (row[Native.NativeLibraryLoader.DecodeBase64Unicode("aQBzAGkAZABlAG4AdABpAHQAeQA=")].ToString() != "")
+                    keyColumns.Add(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString());
+            }
+            columns.Dispose(); return keyColumns;
+        }
+        private static string MapOleDbType(string typeCode, string maxLength)
+        {
+            string typeName = "";
+            string code = typeCode;
+            Dictionary<string, int> typeIndexes;
+            int index;
+
+            // A null type code falls through and yields "". So does any code missing from the
+            // lookup table.
+            if (code != null)
+            {
+                // The code-to-index lookup is built once and cached in the shared static
+                // CounterTables.NameCounts. Later calls reuse it. Adding a new type code means
+                // changing both this table and the switch below, because the index numbers must
+                // line up.
+                if (CounterTables.NameCounts == null)
+                {
+                    typeIndexes = new Dictionary<string, int>(12); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MQAzADAA"), 0); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MQA3AA=="), 1); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MgA="), 2); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MwA="), 3); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("NAA="), 4); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("NQA="), 5); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("NgA="), 6); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("NwA="), 7); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MQAxAA=="), 8); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("NwAyAA=="), 9); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MQAzADEA"), 10); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MQAyADgA"), 11); CounterTables.NameCounts = typeIndexes; }
+                {
+                    if (CounterTables.NameCounts.TryGetValue(code, out index))
+                    {
+                        switch (index)
+                        {
+                            case 0:
+                                {
+                                    // The emitted type depends on the reported maximum length,
+                                    // which is compared as a string, not as a number.
+                                    if (maxLength == Native.NativeLibraryLoader.DecodeBase64Unicode("MAA="))
+                                        typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("VABlAHgAdAA=");
+                                    else
+                                        typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("YwBoAGEAcgAoAA==") + maxLength + Native.NativeLibraryLoader.DecodeBase64Unicode("KQA=");
+                                    break;
+                                }
+
+                            case 1:
+                                {
+                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("dABpAG4AeQBpAG4AdAA=");
+                                    break;
+                                }
+
+                            case 2:
+                                {
+                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("UwBtAGEAbABsAGkAbgB0AA==");
+                                    break;
+                                }
+
+                            case 3:
+                                {
+                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQAZQBnAGUAcgA=");
+                                    break;
+                                }
+
+                            case 4:
+                                {
+                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("cgBlAGEAbAA=");
+                                    break;
+                                }
+
+                            case 5:
+                                {
+                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("ZgBsAG8AYQB0AA==");
+                                    break;
+                                }
+
+                            case 6:
+                                {
+                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("bQBvAG4AZQB5AA==");
+                                    break;
+                                }
+
+                            case 7:
+                                {
+                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("ZABhAHQAZQB0AGkAbQBlAA==");
+                                    break;
+                                }
+
+                            case 8:
+                                {
+                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("YgBpAHQA");
+                                    break;
+                                }
+
+                            case 9:
+                                {
+                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("VQBOAEkAUQBVAEUASQBEAEUATgBUAEkARgBJAEUAUgA=");
+                                    break;
+                                }
+
+                            case 10:
+                                {
+                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("RABFAEMASQBNAEEATAA=");
+                                    break;
+                                }
+
+                            case 11:
+                                {
+                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("QgBJAE4AQQBSAFkA");
+                                    break;
+                                }
+                        }
+                    }
+                }
+            }
+
+            return typeName;
+        }
+        /// <summary>
+        /// Lower-cases the name first, so every search string in the replacements below must be
+        /// lower-case to match. The replacements run left to right, and each one sees the result of
+        /// the one before it.
+        /// </summary>
+        public static string NormalizeTypeName(string typeName)
+        {
+            return typeName.ToLower().Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("cwB0AHIAaQBuAGcA"), Native.NativeLibraryLoader.DecodeBase64Unicode("dgBhAHIAYwBoAGEAcgA=")).Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("YgBvAG8AbABlAGEAbgA="), Native.NativeLibraryLoader.DecodeBase64Unicode("YgBpAHQA")).Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("YgB5AHQAZQA="), Native.NativeLibraryLoader.DecodeBase64Unicode("YgBpAG4AYQByAHkA")).Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQAMQA2AA=="), Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQA")).Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQAMwAyAA=="), Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQA")).Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("WwBdAA=="), "");
+        }
+        private static string BuildDefaultClause(string typeCode, string defaultValue)
+        {
+            string clause = "";
+            // With no default value there is no clause. An empty string is then added to the
+            // column line.
+            if (defaultValue == "")
+            {
+                clause = "";
+            }
+            else
+            {
+                string code = typeCode;
+                // For this one type code a clause is produced only when the default starts and
+                // ends with the same delimiter. Any other value of that type leaves the clause
+                // empty.
+                if (code == Native.NativeLibraryLoader.DecodeBase64Unicode("MQAzADAA"))
+                {
+                    // Substring(0, 1) throws if defaultValue is empty, but the earlier empty check
+                    // stops that case from reaching here.
+                    if (defaultValue.Substring(0, 1) == Native.NativeLibraryLoader.DecodeBase64Unicode("IgA=") && defaultValue.Substring(defaultValue.Length - 1, 1) == Native.NativeLibraryLoader.DecodeBase64Unicode("IgA="))
+                    {
+                        clause = Native.NativeLibraryLoader.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAA") + defaultValue.Substring(2, defaultValue.Length - 2);
+                    }
+                }
+                else if (code == Native.NativeLibraryLoader.DecodeBase64Unicode("MQAyADgA"))
+                {
+                    clause = Native.NativeLibraryLoader.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAAMAB4AA==") + defaultValue;
+                }
+                else
+                {
+                    clause = Native.NativeLibraryLoader.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAA") + defaultValue;
+                }
+            }
+
+            return clause;
+        }
+        public static string FormatNullability(bool isNullable)
+        {
+            // A nullable column adds nothing, so the column line keeps no nullability text for it.
+            if (isNullable) return ""; else return Native.NativeLibraryLoader.DecodeBase64Unicode("IABuAG8AdAAgAG4AdQBsAGwA");
+        }
+        public static string GetViewDefinition(string viewName, string connectionString)
+        {
+            using (OleDbConnection connection = new OleDbConnection(connectionString))
+            {
+                connection.Open();
+                // Restricts the Views schema rowset to the given name. The catalog and schema
+                // restrictions are left null.
+                DataTable views = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Views, new object[] { null, null, viewName });
+                // Rows[0] throws if no view with this name exists. Only the first matching row is
+                // used.
+                return Native.NativeLibraryLoader.DecodeBase64Unicode("QwByAGUAYQB0AGUAIABWAGkAZQB3ACAAWwA=") + viewName + Native.NativeLibraryLoader.DecodeBase64Unicode("XQA=") + Environment.NewLine + Native.NativeLibraryLoader.DecodeBase64Unicode("QQBTAA==") + Environment.NewLine + views.Rows[0][Native.NativeLibraryLoader.DecodeBase64Unicode("VgBJAEUAVwBfAEQARQBGAEkATgBJAFQASQBPAE4A")].ToString() + Environment.NewLine + Environment.NewLine;
+            }
+        }
+        /// <summary>
+        /// Builds the script from three separate schema reads: the auto-increment column, the key
+        /// column names, and the full column table. Each read opens its own connection.
+        /// </summary>
+        public static string BuildCreateTableScript(string tableName, string connectionString)
+        {
+            string script = Native.NativeLibraryLoader.DecodeBase64Unicode("QwByAGUAYQB0AGUAIABUAGEAYgBsAGUAIABbAA==") + tableName + Native.NativeLibraryLoader.DecodeBase64Unicode("XQA=") + Environment.NewLine; script = script + Native.NativeLibraryLoader.DecodeBase64Unicode("KAA=") + Environment.NewLine;
+            long identityStep = 0;
+            string identityColumn = GetAutoIncrementColumn(tableName, out identityStep, connectionString);
+            List<string> keyColumns = GetKeyColumns(tableName, connectionString);
+            string identityLine = ""; int index; DataTable columns;
+            // An identity column that is also a key gets a combined line, built here and inserted
+            // later at that column's position. With no keys at all, the identity line is added at
+            // once, at the top of the column list.
+            if (identityColumn != "")
+            {
+                if (keyColumns.Count > 0)
+                {
+                    // If key columns exist but the identity column is not among them, identityLine
+                    // stays "". That column then contributes nothing when it comes up in the loop
+                    // below.
+                    index = 0; for (; index < keyColumns.Count; index++) { if (identityColumn == keyColumns[index]) { identityLine = Native.NativeLibraryLoader.DecodeBase64Unicode("IAAgACAAIAAgAFsA") + identityColumn + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAgAEkAbgB0AGUAZwBlAHIAIABJAGQAZQBuAHQAaQB0AHkAKAAxACwA") + identityStep.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("KQAgAFAAcgBpAG0AYQByAHkAIABLAGUAeQAsAA==") + Environment.NewLine; break; } }
+                }
+                else
+                {
+                    script = script + Native.NativeLibraryLoader.DecodeBase64Unicode("IAAgACAAIAAgACAAIAAgAFsA") + identityColumn + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAgAEkAbgB0AGUAZwBlAHIAIABJAGQAZQBuAHQAaQB0AHkAKAAxACwA") + identityStep.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("KQAsAA==") + Environment.NewLine;
+                }
+            }
+            columns = GetColumnTable(tableName, connectionString);
+            foreach (DataRow row in columns.Rows)
+            {
+                // Column order comes from the ORDINAL_POSITION-based column table, so the identity
+                // line lands where the column sits in the table.
+                if (row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() == identityColumn)
+                {
+                    script += identityLine;
+                }
+                else
+                {
+                    // Key and non-key columns share the same layout: name, mapped type, default
+                    // clause, nullability, then a separator and a newline. They differ only in the
+                    // key text placed before the nullability.
+                    if (keyColumns.Contains(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString())) { script = script + Native.NativeLibraryLoader.DecodeBase64Unicode("IAAgACAAIAAgACAAIAAgAFsA") + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAgAA==") + MapOleDbType(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[Native.NativeLibraryLoader.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA")].ToString()) + BuildDefaultClause(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[Native.NativeLibraryLoader.DecodeBase64Unicode("ZABlAGYAYQB1AGwAdAA=")].ToString()) + Native.NativeLibraryLoader.DecodeBase64Unicode("IABQAHIAaQBtAGEAcgB5ACAASwBlAHkA") + FormatNullability(row[Native.NativeLibraryLoader.DecodeBase64Unicode("aQBzAG4AdQBsAGwA")].ToString() == Native.NativeLibraryLoader.DecodeBase64Unicode("GiI=")) + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=") + Environment.NewLine; }
+                    else { script = script + Native.NativeLibraryLoader.DecodeBase64Unicode("IAAgACAAIAAgACAAIAAgAFsA") + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAgAA==") + MapOleDbType(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[Native.NativeLibraryLoader.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA")].ToString()) + BuildDefaultClause(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[Native.NativeLibraryLoader.DecodeBase64Unicode("ZABlAGYAYQB1AGwAdAA=")].ToString()) + FormatNullability(row[Native.NativeLibraryLoader.DecodeBase64Unicode("aQBzAG4AdQBsAGwA")].ToString() == Native.NativeLibraryLoader.DecodeBase64Unicode("GiI=")) + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=") + Environment.NewLine; }
+                }
+            }
+            // Drops the last three characters. These must be the final column line's separator
+            // plus Environment.NewLine, so that the closing line follows without a trailing
+            // separator. Changing the line ending or the separator changes this count.
+            script = script.Substring(0, script.Length - 3) + Environment.NewLine;
+            script = script + Native.NativeLibraryLoader.DecodeBase64Unicode("KQA=") + Environment.NewLine + Environment.NewLine;
+            return script;
+        }
+        /// <summary>
+        /// Returns a ten-column table in a fixed order. Callers read the columns by name. The
+        /// values array below must fill them in the same order. Any exception during the read
+        /// yields null instead of a table.
+        /// </summary>
+        private static DataTable GetColumnTable(string tableName, string connectionString)
+        {
+            using (OleDbConnection connection = new OleDbConnection(connectionString))
+            {
+                try
+                {
+                    connection.Open();
+                    DataTable result = new DataTable();
+                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AeABoAA=="));
+                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA="));
+                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA="));
+                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AYgBzAA=="));
+                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("aQBzAGkAZABlAG4AdABpAHQAeQA="));
+                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA"));
+                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("bQBhAHgAYgB5AHQAZQA="));
+                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("aQBzAG4AdQBsAGwA"));
+                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("ZABlAHMAYwByAGkAcAB0AGkAbwBuAA=="));
+                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("ZABlAGYAYQB1AGwAdAA="));
+                    // The four restrictions are catalog, schema, table and column. Only the table
+                    // is restricted, so every column of the table comes back.
+                    object[] values = new object[10]; DataTable schemaColumns = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, tableName, null });
+                    foreach (DataRow schemaRow in schemaColumns.Rows)
+                    {
+                        string keyFlag = "";
+                        // The key flag comes from a separate KeyInfo reader, because the Columns
+                        // schema rowset does not carry it. The reader is opened again for every
+                        // column, so a table with N columns runs N schema-only reads.
+                        using (OleDbCommand command = new OleDbCommand())
+                        {
+                            DataTable readerSchema = null;
+                            command.Connection = connection;
+                            command.CommandType = CommandType.TableDirect;
+                            command.CommandText = tableName;
+                            using (OleDbDataReader reader = command.ExecuteReader(CommandBehavior.SchemaOnly | CommandBehavior.KeyInfo))
+                            {
+                                readerSchema = reader.GetSchemaTable();
+                                foreach (DataRow readerRow in readerSchema.Rows)
+                                {
+                                    // Matches the reader's schema row to the current column by
+                                    // name and stops at the first match. If no name matches, the
+                                    // key flag stays "".
+                                    if (readerRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBvAGwAdQBtAG4ATgBhAG0AZQA=")].ToString() == schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBOAEEATQBFAA==")].ToString()) { keyFlag = bool.Parse(readerRow[Native.NativeLibraryLoader.DecodeBase64Unicode("SQBzAEsAZQB5AA==")].ToString()) ? Native.NativeLibraryLoader.DecodeBase64Unicode("GiI=") : ""; break; }
+                                }
+                                reader.Close();
+                                readerSchema.Dispose();
+                                readerSchema = null;
+                            }
+                        }
+                        DataRow newRow = result.NewRow();
+                        // values[3] and values[4] both take the key flag. The identity check in
+                        // GetKeyColumns and the skip check in GenerateInsertScript therefore act
+                        // on the same key information. Nullability is stored in the same way: a
+                        // marker string when the column is nullable, "" when it is not.
+                        values[0] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("TwBSAEQASQBOAEEATABfAFAATwBTAEkAVABJAE8ATgA=")]; values[1] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBOAEEATQBFAA==")]; values[2] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("RABhAHQAYQBfAFQAeQBwAGUA")]; values[3] = keyFlag; values[4] = keyFlag; values[5] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBIAEEAUgBBAEMAVABFAFIAXwBNAEEAWABJAE0AVQBNAF8ATABFAE4ARwBUAEgA")]; values[6] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBIAEEAUgBBAEMAVABFAFIAXwBPAEMAVABFAFQAXwBMAEUATgBHAFQASAA=")]; values[7] = bool.Parse(schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("SQBTAF8ATgBVAEwATABBAEIATABFAA==")].ToString()) ? Native.NativeLibraryLoader.DecodeBase64Unicode("GiI=") : ""; values[8] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("RABFAFMAQwBSAEkAUABUAEkATwBOAA==")]; values[9] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBEAEUARgBBAFUATABUAA==")]; newRow.ItemArray = values; result.Rows.Add(newRow);
+                    }
+                    schemaColumns.Dispose(); schemaColumns = null;
+                    connection.Close();
+                    connection.Dispose();
+                    return result;
+                }
+                catch
+                {
+                    return null;
+                }
+            }
+        }
+        /// <summary>
+        /// Builds one SELECT that makes the provider compute each row's INSERT text, then
+        /// concatenates the returned cells. Row values are never formatted in C#.
+        /// </summary>
+        public static string GenerateInsertScript(string tableName, string connectionString)
+        {
+            string query = Native.NativeLibraryLoader.DecodeBase64Unicode("UwBlAGwAZQBjAHQAIAAnAEkATgBTAEUAUgBUACAASQBOAFQATwAgAFsA") + tableName + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAoAA=="); string columnList = "";
+            string valueList = "";
+            DataTable columns = GetColumnTable(tableName, connectionString);
+            int index = 0;
+            DataRow row; DataTable data; string result; OleDbDataAdapter adapter; DataSet dataSet; int column;
+            while (index < columns.Rows.Count)
+            {
+                // Columns whose flag cell (values[3], the key flag) is non-empty are left out of
+                // both the column list and the value list.
+                row = columns.Rows[index]; if (row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AYgBzAA==")].ToString().Equals(""))
+                {
+                    columnList = columnList + Native.NativeLibraryLoader.DecodeBase64Unicode("WwA=") + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAsAA==");
+                    if (IsNumericType(MapOleDbType(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[Native.NativeLibraryLoader.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA")].ToString())))
+                    {
+                        // The last column gets no trailing separator in the value list, because
+                        // the closing text is added right after it. A skipped last column leaves
+                        // the previous column's separator in place.
+                        if (!(index == columns.Rows.Count - 1))
+                        {
+                            valueList = valueList + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("IABhAHMAIABjAA==") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAAnACwAJwAgAGEAcwAgAGEA") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=");
+                        }
+                        else { valueList = valueList + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("IABhAHMAIABjAA==") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA="); }
+                    }
+                    else
+                    {
+                        // Non-numeric values are wrapped in quote-producing expressions, and
+                        // numeric ones are emitted bare. The aliases use the column index so that
+                        // every select item stays distinct.
+                        if (!(index == columns.Rows.Count - 1))
+                        {
+                            valueList = valueList + Native.NativeLibraryLoader.DecodeBase64Unicode("JwAnACcAJwAgAGEAcwAgAGYA") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=") + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAAnACcAJwAnACAAYQBzACAAZAA=") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAAnACwAJwAgAGEAcwAgAGEA") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=");
+                        }
+                        else { valueList = valueList + Native.NativeLibraryLoader.DecodeBase64Unicode("JwAnACcAJwAgAGEAcwAgAGYA") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=") + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAAnACcAJwAnACAAYQBzACAAZAA=") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA="); }
+                    }
+                }
+                index++;
+            }
+            columns.Dispose();
+            // Removes the trailing separator from the column list. If every column was skipped the
+            // list is empty, and Substring(0, -1) throws.
+            columnList = columnList.Substring(0, columnList.Length - 1);
+            query = query + columnList + Native.NativeLibraryLoader.DecodeBase64Unicode("KQAgAFYAYQBsAHUAZQBzACgAJwAgAGEAcwAgAHQALAA=") + valueList + Native.NativeLibraryLoader.DecodeBase64Unicode("JwApACcAIABhAHMAIABlAGQAcwAgAEYAcgBvAG0AIABbAA==") + tableName + Native.NativeLibraryLoader.DecodeBase64Unicode("XQA=");
+            data = null; result = "";
+            adapter = new OleDbDataAdapter(query, connectionString);
+            using (OleDbDataAdapter ownedAdapter = adapter)
+            {
+                dataSet = new DataSet();
+                adapter.Fill(dataSet, tableName);
+                data = dataSet.Tables[0];
+                index = 0;
+                for (; index < data.Rows.Count; index++)
+                {
+                    column = 0;
+                    // Any quote inside a cell is doubled so it stays literal in the generated SQL.
+                    // Cells that consist only of the delimiter are emitted unchanged, because they
+                    // are the quotes the query itself produced. Application.DoEvents keeps the
+                    // form responsive on large tables, but it also lets other UI events run during
+                    // the loop.
+                    for (; column < data.Columns.Count; column++) { if (data.Rows[index][column].ToString() != Native.NativeLibraryLoader.DecodeBase64Unicode("JwA=")) result += data.Rows[index][column].ToString().Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("JwA="), Native.NativeLibraryLoader.DecodeBase64Unicode("JwAnAA==")); else result += data.Rows[index][column].ToString(); Application.DoEvents(); }
+                    // Each data row becomes one line of output.
+                    result += Environment.NewLine; Application.DoEvents();
+                }
+                data = null;
+                dataSet.Dispose();
+                adapter.Dispose();
+                dataSet = null;
+            }
+            return result;
+        }
+        /// <summary>
+        /// Matches by substring on the lower-cased type name, so any name that contains one of the
+        /// fragments counts as numeric. An empty type name, such as the result for an unmapped
+        /// code, is never numeric.
+        /// </summary>
+        private static bool IsNumericType(string typeName)
+        {
+            if (typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQA")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("ZABvAHUAYgBsAGUA")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("ZABvAHUAYgBsAGUA")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("ZgBsAG8AYQB0AA==")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("bABvAG4AZwA=")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("ZABlAGMAaQBtAGEAbAA=")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("YgBvAG8AbAA=")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("YgB5AHQAZQA=")) > -1) return true; else return false;
+        }
+    }
+}
