@@ -392,7 +392,6 @@ namespace WebControls
     using System.Data;
     using System.IO;
     using System.Windows.Forms;
-    using global::NativeInterop;
 
     /// <summary>
     /// Supplies the property grid's list of web control names for Field.Control.
@@ -419,7 +418,7 @@ namespace WebControls
                 {
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        _strList.Add(dr[NativeLoader.AGoMMw5("YwB0AGwATgBhAG0AZQA=")].ToString());
+                        _strList.Add(dr[ProtectionHelper.DecodeBase64Unicode("YwB0AGwATgBhAG0AZQA=")].ToString());
                     }
                 }
             }
@@ -433,7 +432,7 @@ namespace WebControls
         /// </summary>
         private System.Data.DataSet LoadDataSet()
         {
-            System.Data.DataSet ds = new System.Data.DataSet(NativeLoader.AGoMMw5("VwBlAGIAQwBvAG4AdAByAG8AbAA="));
+            System.Data.DataSet ds = new System.Data.DataSet(ProtectionHelper.DecodeBase64Unicode("VwBlAGIAQwBvAG4AdAByAG8AbAA="));
             try
             {
                 if (File.Exists(webControl))

@@ -3,7 +3,6 @@ namespace Selrevik.DataDom
     using System;
     using System.Collections;
     using System.ComponentModel;
-    using global::NativeInterop;
 
     /// <summary>
     /// Typed list of DataBase entries for one server, built on CollectionBase.
@@ -98,7 +97,7 @@ namespace Selrevik.DataDom
             }
             else
             {
-                throw new Exception(NativeLoader.AGoMMw5("In0VX6Ju+lEsACJ9FV8NTv2AJ1mOTg==") + Convert.ToString((int) (this.Count - 1)) + NativeLoader.AGoMMw5("LAANTv2AD1yOTjAA"));
+                throw new Exception(ProtectionHelper.DecodeBase64Unicode("In0VX6Ju+lEsACJ9FV8NTv2AJ1mOTg==") + Convert.ToString((int) (this.Count - 1)) + ProtectionHelper.DecodeBase64Unicode("LAANTv2AD1yOTjAA"));
             }
         }
 

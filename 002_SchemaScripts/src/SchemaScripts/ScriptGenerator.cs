@@ -17,7 +17,7 @@ namespace SchemaScripts
             DataSet dataSet;
             // Reads only the column metadata of the table. Disposing the DataSet afterwards still
             // leaves the DataTable usable.
-            using (OleDbDataAdapter adapter = new OleDbDataAdapter(Native.NativeLibraryLoader.DecodeBase64Unicode("cwBlAGwAZQBjAHQAIAAqACAAZgByAG8AbQAgAFsA") + tableName + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAgAHcAaABlAHIAZQAgADEAPQAwAA=="), connectionString))
+            using (OleDbDataAdapter adapter = new OleDbDataAdapter(ProtectionHelper.DecodeBase64Unicode("cwBlAGwAZQBjAHQAIAAqACAAZgByAG8AbQAgAFsA") + tableName + ProtectionHelper.DecodeBase64Unicode("XQAgAHcAaABlAHIAZQAgADEAPQAwAA=="), connectionString))
             {
                 dataSet = new DataSet();
                 adapter.Fill(dataSet, tableName);
@@ -50,8 +50,8 @@ namespace SchemaScripts
             {
                 // A column is treated as a key when this flag cell is non-empty. GetColumnTable
                 // fills the cell with a marker string for key columns and with "" for all others.
-                if (row[Native.NativeLibraryLoader.DecodeBase64Unicode("aQBzAGkAZABlAG4AdABpAHQAeQA=")].ToString() != "")
-                    keyColumns.Add(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString());
+                if (row[ProtectionHelper.DecodeBase64Unicode("aQBzAGkAZABlAG4AdABpAHQAeQA=")].ToString() != "")
+                    keyColumns.Add(row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString());
             }
             columns.Dispose(); return keyColumns;
         }
@@ -72,7 +72,7 @@ namespace SchemaScripts
                 // line up.
                 if (CounterTables.NameCounts == null)
                 {
-                    typeIndexes = new Dictionary<string, int>(12); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MQAzADAA"), 0); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MQA3AA=="), 1); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MgA="), 2); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MwA="), 3); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("NAA="), 4); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("NQA="), 5); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("NgA="), 6); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("NwA="), 7); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MQAxAA=="), 8); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("NwAyAA=="), 9); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MQAzADEA"), 10); typeIndexes.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("MQAyADgA"), 11); CounterTables.NameCounts = typeIndexes; }
+                    typeIndexes = new Dictionary<string, int>(12); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAzADAA"), 0); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQA3AA=="), 1); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MgA="), 2); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MwA="), 3); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NAA="), 4); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NQA="), 5); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NgA="), 6); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NwA="), 7); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAxAA=="), 8); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NwAyAA=="), 9); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAzADEA"), 10); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAyADgA"), 11); CounterTables.NameCounts = typeIndexes; }
                 {
                     if (CounterTables.NameCounts.TryGetValue(code, out index))
                     {
@@ -82,76 +82,76 @@ namespace SchemaScripts
                                 {
                                     // The emitted type depends on the reported maximum length,
                                     // which is compared as a string, not as a number.
-                                    if (maxLength == Native.NativeLibraryLoader.DecodeBase64Unicode("MAA="))
-                                        typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("VABlAHgAdAA=");
+                                    if (maxLength == ProtectionHelper.DecodeBase64Unicode("MAA="))
+                                        typeName = ProtectionHelper.DecodeBase64Unicode("VABlAHgAdAA=");
                                     else
-                                        typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("YwBoAGEAcgAoAA==") + maxLength + Native.NativeLibraryLoader.DecodeBase64Unicode("KQA=");
+                                        typeName = ProtectionHelper.DecodeBase64Unicode("YwBoAGEAcgAoAA==") + maxLength + ProtectionHelper.DecodeBase64Unicode("KQA=");
                                     break;
                                 }
 
                             case 1:
                                 {
-                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("dABpAG4AeQBpAG4AdAA=");
+                                    typeName = ProtectionHelper.DecodeBase64Unicode("dABpAG4AeQBpAG4AdAA=");
                                     break;
                                 }
 
                             case 2:
                                 {
-                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("UwBtAGEAbABsAGkAbgB0AA==");
+                                    typeName = ProtectionHelper.DecodeBase64Unicode("UwBtAGEAbABsAGkAbgB0AA==");
                                     break;
                                 }
 
                             case 3:
                                 {
-                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQAZQBnAGUAcgA=");
+                                    typeName = ProtectionHelper.DecodeBase64Unicode("aQBuAHQAZQBnAGUAcgA=");
                                     break;
                                 }
 
                             case 4:
                                 {
-                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("cgBlAGEAbAA=");
+                                    typeName = ProtectionHelper.DecodeBase64Unicode("cgBlAGEAbAA=");
                                     break;
                                 }
 
                             case 5:
                                 {
-                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("ZgBsAG8AYQB0AA==");
+                                    typeName = ProtectionHelper.DecodeBase64Unicode("ZgBsAG8AYQB0AA==");
                                     break;
                                 }
 
                             case 6:
                                 {
-                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("bQBvAG4AZQB5AA==");
+                                    typeName = ProtectionHelper.DecodeBase64Unicode("bQBvAG4AZQB5AA==");
                                     break;
                                 }
 
                             case 7:
                                 {
-                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("ZABhAHQAZQB0AGkAbQBlAA==");
+                                    typeName = ProtectionHelper.DecodeBase64Unicode("ZABhAHQAZQB0AGkAbQBlAA==");
                                     break;
                                 }
 
                             case 8:
                                 {
-                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("YgBpAHQA");
+                                    typeName = ProtectionHelper.DecodeBase64Unicode("YgBpAHQA");
                                     break;
                                 }
 
                             case 9:
                                 {
-                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("VQBOAEkAUQBVAEUASQBEAEUATgBUAEkARgBJAEUAUgA=");
+                                    typeName = ProtectionHelper.DecodeBase64Unicode("VQBOAEkAUQBVAEUASQBEAEUATgBUAEkARgBJAEUAUgA=");
                                     break;
                                 }
 
                             case 10:
                                 {
-                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("RABFAEMASQBNAEEATAA=");
+                                    typeName = ProtectionHelper.DecodeBase64Unicode("RABFAEMASQBNAEEATAA=");
                                     break;
                                 }
 
                             case 11:
                                 {
-                                    typeName = Native.NativeLibraryLoader.DecodeBase64Unicode("QgBJAE4AQQBSAFkA");
+                                    typeName = ProtectionHelper.DecodeBase64Unicode("QgBJAE4AQQBSAFkA");
                                     break;
                                 }
                         }
@@ -168,7 +168,7 @@ namespace SchemaScripts
         /// </summary>
         public static string NormalizeTypeName(string typeName)
         {
-            return typeName.ToLower().Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("cwB0AHIAaQBuAGcA"), Native.NativeLibraryLoader.DecodeBase64Unicode("dgBhAHIAYwBoAGEAcgA=")).Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("YgBvAG8AbABlAGEAbgA="), Native.NativeLibraryLoader.DecodeBase64Unicode("YgBpAHQA")).Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("YgB5AHQAZQA="), Native.NativeLibraryLoader.DecodeBase64Unicode("YgBpAG4AYQByAHkA")).Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQAMQA2AA=="), Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQA")).Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQAMwAyAA=="), Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQA")).Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("WwBdAA=="), "");
+            return typeName.ToLower().Replace(ProtectionHelper.DecodeBase64Unicode("cwB0AHIAaQBuAGcA"), ProtectionHelper.DecodeBase64Unicode("dgBhAHIAYwBoAGEAcgA=")).Replace(ProtectionHelper.DecodeBase64Unicode("YgBvAG8AbABlAGEAbgA="), ProtectionHelper.DecodeBase64Unicode("YgBpAHQA")).Replace(ProtectionHelper.DecodeBase64Unicode("YgB5AHQAZQA="), ProtectionHelper.DecodeBase64Unicode("YgBpAG4AYQByAHkA")).Replace(ProtectionHelper.DecodeBase64Unicode("aQBuAHQAMQA2AA=="), ProtectionHelper.DecodeBase64Unicode("aQBuAHQA")).Replace(ProtectionHelper.DecodeBase64Unicode("aQBuAHQAMwAyAA=="), ProtectionHelper.DecodeBase64Unicode("aQBuAHQA")).Replace(ProtectionHelper.DecodeBase64Unicode("WwBdAA=="), "");
         }
         private static string BuildDefaultClause(string typeCode, string defaultValue)
         {
@@ -185,22 +185,22 @@ namespace SchemaScripts
                 // For this one type code a clause is produced only when the default starts and
                 // ends with the same delimiter. Any other value of that type leaves the clause
                 // empty.
-                if (code == Native.NativeLibraryLoader.DecodeBase64Unicode("MQAzADAA"))
+                if (code == ProtectionHelper.DecodeBase64Unicode("MQAzADAA"))
                 {
                     // Substring(0, 1) throws if defaultValue is empty, but the earlier empty check
                     // stops that case from reaching here.
-                    if (defaultValue.Substring(0, 1) == Native.NativeLibraryLoader.DecodeBase64Unicode("IgA=") && defaultValue.Substring(defaultValue.Length - 1, 1) == Native.NativeLibraryLoader.DecodeBase64Unicode("IgA="))
+                    if (defaultValue.Substring(0, 1) == ProtectionHelper.DecodeBase64Unicode("IgA=") && defaultValue.Substring(defaultValue.Length - 1, 1) == ProtectionHelper.DecodeBase64Unicode("IgA="))
                     {
-                        clause = Native.NativeLibraryLoader.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAA") + defaultValue.Substring(2, defaultValue.Length - 2);
+                        clause = ProtectionHelper.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAA") + defaultValue.Substring(2, defaultValue.Length - 2);
                     }
                 }
-                else if (code == Native.NativeLibraryLoader.DecodeBase64Unicode("MQAyADgA"))
+                else if (code == ProtectionHelper.DecodeBase64Unicode("MQAyADgA"))
                 {
-                    clause = Native.NativeLibraryLoader.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAAMAB4AA==") + defaultValue;
+                    clause = ProtectionHelper.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAAMAB4AA==") + defaultValue;
                 }
                 else
                 {
-                    clause = Native.NativeLibraryLoader.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAA") + defaultValue;
+                    clause = ProtectionHelper.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAA") + defaultValue;
                 }
             }
 
@@ -209,7 +209,7 @@ namespace SchemaScripts
         public static string FormatNullability(bool isNullable)
         {
             // A nullable column adds nothing, so the column line keeps no nullability text for it.
-            if (isNullable) return ""; else return Native.NativeLibraryLoader.DecodeBase64Unicode("IABuAG8AdAAgAG4AdQBsAGwA");
+            if (isNullable) return ""; else return ProtectionHelper.DecodeBase64Unicode("IABuAG8AdAAgAG4AdQBsAGwA");
         }
         public static string GetViewDefinition(string viewName, string connectionString)
         {
@@ -221,7 +221,7 @@ namespace SchemaScripts
                 DataTable views = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Views, new object[] { null, null, viewName });
                 // Rows[0] throws if no view with this name exists. Only the first matching row is
                 // used.
-                return Native.NativeLibraryLoader.DecodeBase64Unicode("QwByAGUAYQB0AGUAIABWAGkAZQB3ACAAWwA=") + viewName + Native.NativeLibraryLoader.DecodeBase64Unicode("XQA=") + Environment.NewLine + Native.NativeLibraryLoader.DecodeBase64Unicode("QQBTAA==") + Environment.NewLine + views.Rows[0][Native.NativeLibraryLoader.DecodeBase64Unicode("VgBJAEUAVwBfAEQARQBGAEkATgBJAFQASQBPAE4A")].ToString() + Environment.NewLine + Environment.NewLine;
+                return ProtectionHelper.DecodeBase64Unicode("QwByAGUAYQB0AGUAIABWAGkAZQB3ACAAWwA=") + viewName + ProtectionHelper.DecodeBase64Unicode("XQA=") + Environment.NewLine + ProtectionHelper.DecodeBase64Unicode("QQBTAA==") + Environment.NewLine + views.Rows[0][ProtectionHelper.DecodeBase64Unicode("VgBJAEUAVwBfAEQARQBGAEkATgBJAFQASQBPAE4A")].ToString() + Environment.NewLine + Environment.NewLine;
             }
         }
         /// <summary>
@@ -230,7 +230,7 @@ namespace SchemaScripts
         /// </summary>
         public static string BuildCreateTableScript(string tableName, string connectionString)
         {
-            string script = Native.NativeLibraryLoader.DecodeBase64Unicode("QwByAGUAYQB0AGUAIABUAGEAYgBsAGUAIABbAA==") + tableName + Native.NativeLibraryLoader.DecodeBase64Unicode("XQA=") + Environment.NewLine; script = script + Native.NativeLibraryLoader.DecodeBase64Unicode("KAA=") + Environment.NewLine;
+            string script = ProtectionHelper.DecodeBase64Unicode("QwByAGUAYQB0AGUAIABUAGEAYgBsAGUAIABbAA==") + tableName + ProtectionHelper.DecodeBase64Unicode("XQA=") + Environment.NewLine; script = script + ProtectionHelper.DecodeBase64Unicode("KAA=") + Environment.NewLine;
             long identityStep = 0;
             string identityColumn = GetAutoIncrementColumn(tableName, out identityStep, connectionString);
             List<string> keyColumns = GetKeyColumns(tableName, connectionString);
@@ -245,11 +245,11 @@ namespace SchemaScripts
                     // If key columns exist but the identity column is not among them, identityLine
                     // stays "". That column then contributes nothing when it comes up in the loop
                     // below.
-                    index = 0; for (; index < keyColumns.Count; index++) { if (identityColumn == keyColumns[index]) { identityLine = Native.NativeLibraryLoader.DecodeBase64Unicode("IAAgACAAIAAgAFsA") + identityColumn + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAgAEkAbgB0AGUAZwBlAHIAIABJAGQAZQBuAHQAaQB0AHkAKAAxACwA") + identityStep.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("KQAgAFAAcgBpAG0AYQByAHkAIABLAGUAeQAsAA==") + Environment.NewLine; break; } }
+                    index = 0; for (; index < keyColumns.Count; index++) { if (identityColumn == keyColumns[index]) { identityLine = ProtectionHelper.DecodeBase64Unicode("IAAgACAAIAAgAFsA") + identityColumn + ProtectionHelper.DecodeBase64Unicode("XQAgAEkAbgB0AGUAZwBlAHIAIABJAGQAZQBuAHQAaQB0AHkAKAAxACwA") + identityStep.ToString() + ProtectionHelper.DecodeBase64Unicode("KQAgAFAAcgBpAG0AYQByAHkAIABLAGUAeQAsAA==") + Environment.NewLine; break; } }
                 }
                 else
                 {
-                    script = script + Native.NativeLibraryLoader.DecodeBase64Unicode("IAAgACAAIAAgACAAIAAgAFsA") + identityColumn + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAgAEkAbgB0AGUAZwBlAHIAIABJAGQAZQBuAHQAaQB0AHkAKAAxACwA") + identityStep.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("KQAsAA==") + Environment.NewLine;
+                    script = script + ProtectionHelper.DecodeBase64Unicode("IAAgACAAIAAgACAAIAAgAFsA") + identityColumn + ProtectionHelper.DecodeBase64Unicode("XQAgAEkAbgB0AGUAZwBlAHIAIABJAGQAZQBuAHQAaQB0AHkAKAAxACwA") + identityStep.ToString() + ProtectionHelper.DecodeBase64Unicode("KQAsAA==") + Environment.NewLine;
                 }
             }
             columns = GetColumnTable(tableName, connectionString);
@@ -257,7 +257,7 @@ namespace SchemaScripts
             {
                 // Column order comes from the ORDINAL_POSITION-based column table, so the identity
                 // line lands where the column sits in the table.
-                if (row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() == identityColumn)
+                if (row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() == identityColumn)
                 {
                     script += identityLine;
                 }
@@ -266,15 +266,15 @@ namespace SchemaScripts
                     // Key and non-key columns share the same layout: name, mapped type, default
                     // clause, nullability, then a separator and a newline. They differ only in the
                     // key text placed before the nullability.
-                    if (keyColumns.Contains(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString())) { script = script + Native.NativeLibraryLoader.DecodeBase64Unicode("IAAgACAAIAAgACAAIAAgAFsA") + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAgAA==") + MapOleDbType(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[Native.NativeLibraryLoader.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA")].ToString()) + BuildDefaultClause(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[Native.NativeLibraryLoader.DecodeBase64Unicode("ZABlAGYAYQB1AGwAdAA=")].ToString()) + Native.NativeLibraryLoader.DecodeBase64Unicode("IABQAHIAaQBtAGEAcgB5ACAASwBlAHkA") + FormatNullability(row[Native.NativeLibraryLoader.DecodeBase64Unicode("aQBzAG4AdQBsAGwA")].ToString() == Native.NativeLibraryLoader.DecodeBase64Unicode("GiI=")) + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=") + Environment.NewLine; }
-                    else { script = script + Native.NativeLibraryLoader.DecodeBase64Unicode("IAAgACAAIAAgACAAIAAgAFsA") + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAgAA==") + MapOleDbType(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[Native.NativeLibraryLoader.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA")].ToString()) + BuildDefaultClause(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[Native.NativeLibraryLoader.DecodeBase64Unicode("ZABlAGYAYQB1AGwAdAA=")].ToString()) + FormatNullability(row[Native.NativeLibraryLoader.DecodeBase64Unicode("aQBzAG4AdQBsAGwA")].ToString() == Native.NativeLibraryLoader.DecodeBase64Unicode("GiI=")) + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=") + Environment.NewLine; }
+                    if (keyColumns.Contains(row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString())) { script = script + ProtectionHelper.DecodeBase64Unicode("IAAgACAAIAAgACAAIAAgAFsA") + row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + ProtectionHelper.DecodeBase64Unicode("XQAgAA==") + MapOleDbType(row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[ProtectionHelper.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA")].ToString()) + BuildDefaultClause(row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[ProtectionHelper.DecodeBase64Unicode("ZABlAGYAYQB1AGwAdAA=")].ToString()) + ProtectionHelper.DecodeBase64Unicode("IABQAHIAaQBtAGEAcgB5ACAASwBlAHkA") + FormatNullability(row[ProtectionHelper.DecodeBase64Unicode("aQBzAG4AdQBsAGwA")].ToString() == ProtectionHelper.DecodeBase64Unicode("GiI=")) + ProtectionHelper.DecodeBase64Unicode("LAA=") + Environment.NewLine; }
+                    else { script = script + ProtectionHelper.DecodeBase64Unicode("IAAgACAAIAAgACAAIAAgAFsA") + row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + ProtectionHelper.DecodeBase64Unicode("XQAgAA==") + MapOleDbType(row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[ProtectionHelper.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA")].ToString()) + BuildDefaultClause(row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[ProtectionHelper.DecodeBase64Unicode("ZABlAGYAYQB1AGwAdAA=")].ToString()) + FormatNullability(row[ProtectionHelper.DecodeBase64Unicode("aQBzAG4AdQBsAGwA")].ToString() == ProtectionHelper.DecodeBase64Unicode("GiI=")) + ProtectionHelper.DecodeBase64Unicode("LAA=") + Environment.NewLine; }
                 }
             }
             // Drops the last three characters. These must be the final column line's separator
             // plus Environment.NewLine, so that the closing line follows without a trailing
             // separator. Changing the line ending or the separator changes this count.
             script = script.Substring(0, script.Length - 3) + Environment.NewLine;
-            script = script + Native.NativeLibraryLoader.DecodeBase64Unicode("KQA=") + Environment.NewLine + Environment.NewLine;
+            script = script + ProtectionHelper.DecodeBase64Unicode("KQA=") + Environment.NewLine + Environment.NewLine;
             return script;
         }
         /// <summary>
@@ -290,16 +290,16 @@ namespace SchemaScripts
                 {
                     connection.Open();
                     DataTable result = new DataTable();
-                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AeABoAA=="));
-                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA="));
-                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA="));
-                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AYgBzAA=="));
-                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("aQBzAGkAZABlAG4AdABpAHQAeQA="));
-                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA"));
-                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("bQBhAHgAYgB5AHQAZQA="));
-                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("aQBzAG4AdQBsAGwA"));
-                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("ZABlAHMAYwByAGkAcAB0AGkAbwBuAA=="));
-                    result.Columns.Add(Native.NativeLibraryLoader.DecodeBase64Unicode("ZABlAGYAYQB1AGwAdAA="));
+                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AeABoAA=="));
+                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA="));
+                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA="));
+                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AYgBzAA=="));
+                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("aQBzAGkAZABlAG4AdABpAHQAeQA="));
+                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA"));
+                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("bQBhAHgAYgB5AHQAZQA="));
+                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("aQBzAG4AdQBsAGwA"));
+                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("ZABlAHMAYwByAGkAcAB0AGkAbwBuAA=="));
+                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("ZABlAGYAYQB1AGwAdAA="));
                     // The four restrictions are catalog, schema, table and column. Only the table
                     // is restricted, so every column of the table comes back.
                     object[] values = new object[10]; DataTable schemaColumns = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, tableName, null });
@@ -323,7 +323,7 @@ namespace SchemaScripts
                                     // Matches the reader's schema row to the current column by
                                     // name and stops at the first match. If no name matches, the
                                     // key flag stays "".
-                                    if (readerRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBvAGwAdQBtAG4ATgBhAG0AZQA=")].ToString() == schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBOAEEATQBFAA==")].ToString()) { keyFlag = bool.Parse(readerRow[Native.NativeLibraryLoader.DecodeBase64Unicode("SQBzAEsAZQB5AA==")].ToString()) ? Native.NativeLibraryLoader.DecodeBase64Unicode("GiI=") : ""; break; }
+                                    if (readerRow[ProtectionHelper.DecodeBase64Unicode("QwBvAGwAdQBtAG4ATgBhAG0AZQA=")].ToString() == schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBOAEEATQBFAA==")].ToString()) { keyFlag = bool.Parse(readerRow[ProtectionHelper.DecodeBase64Unicode("SQBzAEsAZQB5AA==")].ToString()) ? ProtectionHelper.DecodeBase64Unicode("GiI=") : ""; break; }
                                 }
                                 reader.Close();
                                 readerSchema.Dispose();
@@ -335,7 +335,7 @@ namespace SchemaScripts
                         // GetKeyColumns and the skip check in GenerateInsertScript therefore act
                         // on the same key information. Nullability is stored in the same way: a
                         // marker string when the column is nullable, "" when it is not.
-                        values[0] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("TwBSAEQASQBOAEEATABfAFAATwBTAEkAVABJAE8ATgA=")]; values[1] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBOAEEATQBFAA==")]; values[2] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("RABhAHQAYQBfAFQAeQBwAGUA")]; values[3] = keyFlag; values[4] = keyFlag; values[5] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBIAEEAUgBBAEMAVABFAFIAXwBNAEEAWABJAE0AVQBNAF8ATABFAE4ARwBUAEgA")]; values[6] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBIAEEAUgBBAEMAVABFAFIAXwBPAEMAVABFAFQAXwBMAEUATgBHAFQASAA=")]; values[7] = bool.Parse(schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("SQBTAF8ATgBVAEwATABBAEIATABFAA==")].ToString()) ? Native.NativeLibraryLoader.DecodeBase64Unicode("GiI=") : ""; values[8] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("RABFAFMAQwBSAEkAUABUAEkATwBOAA==")]; values[9] = schemaRow[Native.NativeLibraryLoader.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBEAEUARgBBAFUATABUAA==")]; newRow.ItemArray = values; result.Rows.Add(newRow);
+                        values[0] = schemaRow[ProtectionHelper.DecodeBase64Unicode("TwBSAEQASQBOAEEATABfAFAATwBTAEkAVABJAE8ATgA=")]; values[1] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBOAEEATQBFAA==")]; values[2] = schemaRow[ProtectionHelper.DecodeBase64Unicode("RABhAHQAYQBfAFQAeQBwAGUA")]; values[3] = keyFlag; values[4] = keyFlag; values[5] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBIAEEAUgBBAEMAVABFAFIAXwBNAEEAWABJAE0AVQBNAF8ATABFAE4ARwBUAEgA")]; values[6] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBIAEEAUgBBAEMAVABFAFIAXwBPAEMAVABFAFQAXwBMAEUATgBHAFQASAA=")]; values[7] = bool.Parse(schemaRow[ProtectionHelper.DecodeBase64Unicode("SQBTAF8ATgBVAEwATABBAEIATABFAA==")].ToString()) ? ProtectionHelper.DecodeBase64Unicode("GiI=") : ""; values[8] = schemaRow[ProtectionHelper.DecodeBase64Unicode("RABFAFMAQwBSAEkAUABUAEkATwBOAA==")]; values[9] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBEAEUARgBBAFUATABUAA==")]; newRow.ItemArray = values; result.Rows.Add(newRow);
                     }
                     schemaColumns.Dispose(); schemaColumns = null;
                     connection.Close();
@@ -354,7 +354,7 @@ namespace SchemaScripts
         /// </summary>
         public static string GenerateInsertScript(string tableName, string connectionString)
         {
-            string query = Native.NativeLibraryLoader.DecodeBase64Unicode("UwBlAGwAZQBjAHQAIAAnAEkATgBTAEUAUgBUACAASQBOAFQATwAgAFsA") + tableName + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAoAA=="); string columnList = "";
+            string query = ProtectionHelper.DecodeBase64Unicode("UwBlAGwAZQBjAHQAIAAnAEkATgBTAEUAUgBUACAASQBOAFQATwAgAFsA") + tableName + ProtectionHelper.DecodeBase64Unicode("XQAoAA=="); string columnList = "";
             string valueList = "";
             DataTable columns = GetColumnTable(tableName, connectionString);
             int index = 0;
@@ -363,19 +363,19 @@ namespace SchemaScripts
             {
                 // Columns whose flag cell (values[3], the key flag) is non-empty are left out of
                 // both the column list and the value list.
-                row = columns.Rows[index]; if (row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AYgBzAA==")].ToString().Equals(""))
+                row = columns.Rows[index]; if (row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AYgBzAA==")].ToString().Equals(""))
                 {
-                    columnList = columnList + Native.NativeLibraryLoader.DecodeBase64Unicode("WwA=") + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("XQAsAA==");
-                    if (IsNumericType(MapOleDbType(row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[Native.NativeLibraryLoader.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA")].ToString())))
+                    columnList = columnList + ProtectionHelper.DecodeBase64Unicode("WwA=") + row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + ProtectionHelper.DecodeBase64Unicode("XQAsAA==");
+                    if (IsNumericType(MapOleDbType(row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[ProtectionHelper.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA")].ToString())))
                     {
                         // The last column gets no trailing separator in the value list, because
                         // the closing text is added right after it. A skipped last column leaves
                         // the previous column's separator in place.
                         if (!(index == columns.Rows.Count - 1))
                         {
-                            valueList = valueList + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("IABhAHMAIABjAA==") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAAnACwAJwAgAGEAcwAgAGEA") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=");
+                            valueList = valueList + row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + ProtectionHelper.DecodeBase64Unicode("IABhAHMAIABjAA==") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAAnACwAJwAgAGEAcwAgAGEA") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAA=");
                         }
-                        else { valueList = valueList + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("IABhAHMAIABjAA==") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA="); }
+                        else { valueList = valueList + row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + ProtectionHelper.DecodeBase64Unicode("IABhAHMAIABjAA==") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAA="); }
                     }
                     else
                     {
@@ -384,9 +384,9 @@ namespace SchemaScripts
                         // every select item stays distinct.
                         if (!(index == columns.Rows.Count - 1))
                         {
-                            valueList = valueList + Native.NativeLibraryLoader.DecodeBase64Unicode("JwAnACcAJwAgAGEAcwAgAGYA") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=") + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAAnACcAJwAnACAAYQBzACAAZAA=") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAAnACwAJwAgAGEAcwAgAGEA") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=");
+                            valueList = valueList + ProtectionHelper.DecodeBase64Unicode("JwAnACcAJwAgAGEAcwAgAGYA") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAA=") + row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + ProtectionHelper.DecodeBase64Unicode("LAAnACcAJwAnACAAYQBzACAAZAA=") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAAnACwAJwAgAGEAcwAgAGEA") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAA=");
                         }
-                        else { valueList = valueList + Native.NativeLibraryLoader.DecodeBase64Unicode("JwAnACcAJwAgAGEAcwAgAGYA") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA=") + row[Native.NativeLibraryLoader.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAAnACcAJwAnACAAYQBzACAAZAA=") + index.ToString() + Native.NativeLibraryLoader.DecodeBase64Unicode("LAA="); }
+                        else { valueList = valueList + ProtectionHelper.DecodeBase64Unicode("JwAnACcAJwAgAGEAcwAgAGYA") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAA=") + row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + ProtectionHelper.DecodeBase64Unicode("LAAnACcAJwAnACAAYQBzACAAZAA=") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAA="); }
                     }
                 }
                 index++;
@@ -395,7 +395,7 @@ namespace SchemaScripts
             // Removes the trailing separator from the column list. If every column was skipped the
             // list is empty, and Substring(0, -1) throws.
             columnList = columnList.Substring(0, columnList.Length - 1);
-            query = query + columnList + Native.NativeLibraryLoader.DecodeBase64Unicode("KQAgAFYAYQBsAHUAZQBzACgAJwAgAGEAcwAgAHQALAA=") + valueList + Native.NativeLibraryLoader.DecodeBase64Unicode("JwApACcAIABhAHMAIABlAGQAcwAgAEYAcgBvAG0AIABbAA==") + tableName + Native.NativeLibraryLoader.DecodeBase64Unicode("XQA=");
+            query = query + columnList + ProtectionHelper.DecodeBase64Unicode("KQAgAFYAYQBsAHUAZQBzACgAJwAgAGEAcwAgAHQALAA=") + valueList + ProtectionHelper.DecodeBase64Unicode("JwApACcAIABhAHMAIABlAGQAcwAgAEYAcgBvAG0AIABbAA==") + tableName + ProtectionHelper.DecodeBase64Unicode("XQA=");
             data = null; result = "";
             adapter = new OleDbDataAdapter(query, connectionString);
             using (OleDbDataAdapter ownedAdapter = adapter)
@@ -412,7 +412,7 @@ namespace SchemaScripts
                     // are the quotes the query itself produced. Application.DoEvents keeps the
                     // form responsive on large tables, but it also lets other UI events run during
                     // the loop.
-                    for (; column < data.Columns.Count; column++) { if (data.Rows[index][column].ToString() != Native.NativeLibraryLoader.DecodeBase64Unicode("JwA=")) result += data.Rows[index][column].ToString().Replace(Native.NativeLibraryLoader.DecodeBase64Unicode("JwA="), Native.NativeLibraryLoader.DecodeBase64Unicode("JwAnAA==")); else result += data.Rows[index][column].ToString(); Application.DoEvents(); }
+                    for (; column < data.Columns.Count; column++) { if (data.Rows[index][column].ToString() != ProtectionHelper.DecodeBase64Unicode("JwA=")) result += data.Rows[index][column].ToString().Replace(ProtectionHelper.DecodeBase64Unicode("JwA="), ProtectionHelper.DecodeBase64Unicode("JwAnAA==")); else result += data.Rows[index][column].ToString(); Application.DoEvents(); }
                     // Each data row becomes one line of output.
                     result += Environment.NewLine; Application.DoEvents();
                 }
@@ -430,7 +430,7 @@ namespace SchemaScripts
         /// </summary>
         private static bool IsNumericType(string typeName)
         {
-            if (typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("aQBuAHQA")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("ZABvAHUAYgBsAGUA")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("ZABvAHUAYgBsAGUA")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("ZgBsAG8AYQB0AA==")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("bABvAG4AZwA=")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("ZABlAGMAaQBtAGEAbAA=")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("YgBvAG8AbAA=")) > -1 || typeName.ToLower().IndexOf(Native.NativeLibraryLoader.DecodeBase64Unicode("YgB5AHQAZQA=")) > -1) return true; else return false;
+            if (typeName.ToLower().IndexOf(ProtectionHelper.DecodeBase64Unicode("aQBuAHQA")) > -1 || typeName.ToLower().IndexOf(ProtectionHelper.DecodeBase64Unicode("ZABvAHUAYgBsAGUA")) > -1 || typeName.ToLower().IndexOf(ProtectionHelper.DecodeBase64Unicode("ZABvAHUAYgBsAGUA")) > -1 || typeName.ToLower().IndexOf(ProtectionHelper.DecodeBase64Unicode("ZgBsAG8AYQB0AA==")) > -1 || typeName.ToLower().IndexOf(ProtectionHelper.DecodeBase64Unicode("bABvAG4AZwA=")) > -1 || typeName.ToLower().IndexOf(ProtectionHelper.DecodeBase64Unicode("ZABlAGMAaQBtAGEAbAA=")) > -1 || typeName.ToLower().IndexOf(ProtectionHelper.DecodeBase64Unicode("YgBvAG8AbAA=")) > -1 || typeName.ToLower().IndexOf(ProtectionHelper.DecodeBase64Unicode("YgB5AHQAZQA=")) > -1) return true; else return false;
         }
     }
 }

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+namespace SchemaScripts
+{
+    /// <summary>
+    /// Lookup caches that ScriptGenerator fills on first use and reads afterwards.
+    /// </summary>
+    internal static class CounterTables
+    {
+        /// <summary>
+        /// Type code to switch index for ScriptGenerator.MapOleDbType; null until its first call.
+        /// </summary>
+        internal static Dictionary<string, int> NameCounts;
+    }
+}
