@@ -15,7 +15,7 @@ public class ErrorBufferTests
         buffer.Error("second", failure);
         buffer.Warning("w3");
 
-        string expected = "w1firstw2\nsecond," + failure + failure.StackTrace + "\nw3";
+        string expected = "w1\nfirst\nw2\nsecond," + failure + failure.StackTrace + "\nw3";
         Assert.Equal(expected, buffer.ToString());
         Assert.True(buffer.Equals(expected));
     }

@@ -23,5 +23,8 @@ public class IniFileTests
         Assert.Equal("Site", IniFile.ReadValue("Output", "Name", file));
         Assert.Equal(new[] { "Server" }, IniFile.GetKeys("Database", file));
         Assert.Equal("", IniFile.ReadValue("Missing", "Server", file));
+
+        IniFile.WriteValue("数据库", "服务器", "db01", file);
+        Assert.Equal(new[] { "服务器" }, IniFile.GetKeys("数据库", file));
     }
 }

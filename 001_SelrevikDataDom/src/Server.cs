@@ -128,7 +128,7 @@ namespace Selrevik.DataDom
 
         public bool Equals(DataBase db)
         {
-            return base.List.Equals(db);
+            return base.List.Contains(db);
         }
 
         /// <summary>

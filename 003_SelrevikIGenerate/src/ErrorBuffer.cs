@@ -22,8 +22,8 @@ namespace Selrevik.IGenerate
         }
 
         /// <summary>
-        /// Each error counts toward numErrors and is placed on its own line; the first error gets
-        /// no leading newline.
+        /// Each error or warning counts toward numErrors and is placed on its own line; the first
+        /// message gets no leading newline.
         /// </summary>
         public virtual void Error(String msg, Exception e)
         {
@@ -46,8 +46,7 @@ namespace Selrevik.IGenerate
 
         public virtual void Warning(String msg)
         {
-            // Warnings do not raise numErrors, so they get a leading newline only once two or more
-            // errors have been recorded.
+            numErrors++;
             if (numErrors > 1)
             {
                 buf.Append('\n');
@@ -71,7 +70,7 @@ namespace Selrevik.IGenerate
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ToString().GetHashCode();
         }
     }
 }

@@ -63,7 +63,7 @@ namespace Selrevik.Library
 		        // is 1023, one less than the array length.
 		        int bufLen = GetPrivateProfileString( Section, null, null, buffer, buffer.GetUpperBound(0), filepath );
                 //对获取的字节信息进行解码。
-                string s = Encoding.ASCII.GetString(buffer, 0, bufLen - 1);
+                string s = Encoding.Default.GetString(buffer, 0, bufLen - 1);
                 foreach (string t in s.Split(new char[] { '\0' }))
                 {
                     result.Add(t);

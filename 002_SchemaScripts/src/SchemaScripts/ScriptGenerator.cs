@@ -15,22 +15,24 @@ namespace SchemaScripts
         {
             DataTable table;
             DataSet dataSet;
-            // Reads only the column metadata of the table. Disposing the DataSet afterwards still
-            // leaves the DataTable usable.
+            // Reads only the column metadata of the table, with its key information so that the
+            // auto-increment column is marked. Disposing the DataSet afterwards still leaves the
+            // DataTable usable.
             using (OleDbDataAdapter adapter = new OleDbDataAdapter(ProtectionHelper.DecodeBase64Unicode("cwBlAGwAZQBjAHQAIAAqACAAZgByAG8AbQAgAFsA") + tableName + ProtectionHelper.DecodeBase64Unicode("XQAgAHcAaABlAHIAZQAgADEAPQAwAA=="), connectionString))
             {
                 dataSet = new DataSet();
+                adapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
                 adapter.Fill(dataSet, tableName);
                 table = dataSet.Tables[0];
                 dataSet.Dispose();
             }
             string columnName = "";
             long columnStep = 0;
-            // Only the first column with a nonzero AutoIncrementStep counts. If there is none, the
-            // method returns an empty name and a step of 0, and callers test for the empty name.
+            // Only the first auto-increment column counts. If there is none, the method returns an
+            // empty name and a step of 0, and callers test for the empty name.
             foreach (DataColumn column in table.Columns)
             {
-                if (column.AutoIncrementStep != 0)
+                if (column.AutoIncrement)
                 {
                     columnName = column.Caption;
                     columnStep = column.AutoIncrementStep;
@@ -42,8 +44,7 @@ namespace SchemaScripts
         }
         private static List<string> GetKeyColumns(string tableName, string connectionString)
         {
-            // GetColumnTable returns null when anything inside it throws, so a failing schema read
-            // ends here as a NullReferenceException on Rows.
+            // A failing schema read in GetColumnTable throws its own exception up to the caller.
             DataTable columns = GetColumnTable(tableName, connectionString);
             List<string> keyColumns = new List<string>();
             foreach (DataRow row in columns.Rows)
@@ -183,15 +184,15 @@ namespace SchemaScripts
             {
                 string code = typeCode;
                 // For this one type code a clause is produced only when the default starts and
-                // ends with the same delimiter. Any other value of that type leaves the clause
-                // empty.
+                // ends with the same delimiter, and it holds the text between the two. Any other
+                // value of that type, a lone delimiter included, leaves the clause empty.
                 if (code == ProtectionHelper.DecodeBase64Unicode("MQAzADAA"))
                 {
                     // Substring(0, 1) throws if defaultValue is empty, but the earlier empty check
                     // stops that case from reaching here.
-                    if (defaultValue.Substring(0, 1) == ProtectionHelper.DecodeBase64Unicode("IgA=") && defaultValue.Substring(defaultValue.Length - 1, 1) == ProtectionHelper.DecodeBase64Unicode("IgA="))
+                    if (defaultValue.Length > 1 && defaultValue.Substring(0, 1) == ProtectionHelper.DecodeBase64Unicode("IgA=") && defaultValue.Substring(defaultValue.Length - 1, 1) == ProtectionHelper.DecodeBase64Unicode("IgA="))
                     {
-                        clause = ProtectionHelper.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAA") + defaultValue.Substring(2, defaultValue.Length - 2);
+                        clause = ProtectionHelper.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAA") + defaultValue.Substring(1, defaultValue.Length - 2);
                     }
                 }
                 else if (code == ProtectionHelper.DecodeBase64Unicode("MQAyADgA"))
@@ -243,8 +244,8 @@ namespace SchemaScripts
                 if (keyColumns.Count > 0)
                 {
                     // If key columns exist but the identity column is not among them, identityLine
-                    // stays "". That column then contributes nothing when it comes up in the loop
-                    // below.
+                    // keeps the plain identity line, which the loop below places at that column.
+                    identityLine = ProtectionHelper.DecodeBase64Unicode("IAAgACAAIAAgACAAIAAgAFsA") + identityColumn + ProtectionHelper.DecodeBase64Unicode("XQAgAEkAbgB0AGUAZwBlAHIAIABJAGQAZQBuAHQAaQB0AHkAKAAxACwA") + identityStep.ToString() + ProtectionHelper.DecodeBase64Unicode("KQAsAA==") + Environment.NewLine;
                     index = 0; for (; index < keyColumns.Count; index++) { if (identityColumn == keyColumns[index]) { identityLine = ProtectionHelper.DecodeBase64Unicode("IAAgACAAIAAgAFsA") + identityColumn + ProtectionHelper.DecodeBase64Unicode("XQAgAEkAbgB0AGUAZwBlAHIAIABJAGQAZQBuAHQAaQB0AHkAKAAxACwA") + identityStep.ToString() + ProtectionHelper.DecodeBase64Unicode("KQAgAFAAcgBpAG0AYQByAHkAIABLAGUAeQAsAA==") + Environment.NewLine; break; } }
                 }
                 else
@@ -280,7 +281,7 @@ namespace SchemaScripts
         /// <summary>
         /// Returns a ten-column table in a fixed order. Callers read the columns by name. The
         /// values array below must fill them in the same order. Any exception during the read
-        /// yields null instead of a table.
+        /// reaches the caller.
         /// </summary>
         private static DataTable GetColumnTable(string tableName, string connectionString)
         {
@@ -344,7 +345,7 @@ namespace SchemaScripts
                 }
                 catch
                 {
-                    return null;
+                    throw;
                 }
             }
         }
@@ -359,6 +360,8 @@ namespace SchemaScripts
             DataTable columns = GetColumnTable(tableName, connectionString);
             int index = 0;
             DataRow row; DataTable data; string result; OleDbDataAdapter adapter; DataSet dataSet; int column;
+            // The last column that is not skipped below; it gets no trailing separator.
+            int last = columns.Rows.Count - 1; while (last > 0 && !columns.Rows[last][ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AYgBzAA==")].ToString().Equals("")) last--;
             while (index < columns.Rows.Count)
             {
                 // Columns whose flag cell (values[3], the key flag) is non-empty are left out of
@@ -368,10 +371,9 @@ namespace SchemaScripts
                     columnList = columnList + ProtectionHelper.DecodeBase64Unicode("WwA=") + row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + ProtectionHelper.DecodeBase64Unicode("XQAsAA==");
                     if (IsNumericType(MapOleDbType(row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA=")].ToString(), row[ProtectionHelper.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA")].ToString())))
                     {
-                        // The last column gets no trailing separator in the value list, because
-                        // the closing text is added right after it. A skipped last column leaves
-                        // the previous column's separator in place.
-                        if (!(index == columns.Rows.Count - 1))
+                        // The last included column gets no trailing separator in the value list,
+                        // because the closing text is added right after it.
+                        if (!(index == last))
                         {
                             valueList = valueList + row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + ProtectionHelper.DecodeBase64Unicode("IABhAHMAIABjAA==") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAAnACwAJwAgAGEAcwAgAGEA") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAA=");
                         }
@@ -382,7 +384,7 @@ namespace SchemaScripts
                         // Non-numeric values are wrapped in quote-producing expressions, and
                         // numeric ones are emitted bare. The aliases use the column index so that
                         // every select item stays distinct.
-                        if (!(index == columns.Rows.Count - 1))
+                        if (!(index == last))
                         {
                             valueList = valueList + ProtectionHelper.DecodeBase64Unicode("JwAnACcAJwAgAGEAcwAgAGYA") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAA=") + row[ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA=")].ToString() + ProtectionHelper.DecodeBase64Unicode("LAAnACcAJwAnACAAYQBzACAAZAA=") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAAnACwAJwAgAGEAcwAgAGEA") + index.ToString() + ProtectionHelper.DecodeBase64Unicode("LAA=");
                         }

@@ -97,12 +97,13 @@ namespace Selrevik.ModelGenerate {
             template.SetAttribute(ProtectionHelper.DecodeBase64Unicode("RgBpAGUAbABkAEwAaQBzAHQA"), table.Items);
             template.SetAttribute(ProtectionHelper.DecodeBase64Unicode("dABhAGIAbABlAG4AYQBtAGUA"), table.TableName.Replace(ProtectionHelper.DecodeBase64Unicode("IAA="), ProtectionHelper.DecodeBase64Unicode("XwA=")));
             // If anything here throws, the class is never added to the project, and the collected
-            // errors are saved beside the intended path instead.
+            // errors, that exception last, are saved beside the intended path instead.
             try {
                 Selrevik.Library.FileOpeator.Write(template.ToString(), filePath, System.Text.Encoding.Default);
                 project.AddProjFile(fileName);
             }
-            catch {
+            catch (System.Exception exception) {
+                errorListener.Error(filePath, exception);
                 Selrevik.Library.FileOpeator.Write(errorListener.ToString(), (filePath + ProtectionHelper.DecodeBase64Unicode("LgB0AHgAdAA=")), System.Text.Encoding.Default);
             }
         }
