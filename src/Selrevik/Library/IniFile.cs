@@ -34,7 +34,7 @@ namespace Selrevik.Library
             StringBuilder sb = new StringBuilder( 1024 );
             // A missing key yields the empty default. Values longer than 1023 characters come back
             // truncated.
-            int i = GetPrivateProfileString( Section, Key, "", sb, 1024, filepath );
+            GetPrivateProfileString( Section, Key, "", sb, 1024, filepath );
             return sb.ToString();
         }
 	
@@ -78,26 +78,26 @@ namespace Selrevik.Library
 	    #endregion
 
         [DllImport("kernel32")]
-        static extern long WritePrivateProfileString( string p0,
-                                                      string p1,
-                                                      string p2,
-                                                      string p3);
+        static extern long WritePrivateProfileString( string section,
+                                                      string key,
+                                                      string value,
+                                                      string filepath);
 
         [DllImport("kernel32")]
-        static extern int GetPrivateProfileString( string p0,
-                                                   string p1,
-                                                   string p2,
-                                                   StringBuilder p3,
-                                                   int p4,
-                                                   string p5 );
+        static extern int GetPrivateProfileString( string section,
+                                                   string key,
+                                                   string defaultValue,
+                                                   StringBuilder returnedString,
+                                                   int size,
+                                                   string filepath );
 
         [DllImport("Kernel32.dll")]
         static extern int GetPrivateProfileString(
-                                           string p0,
-                                           string p1,
-                                           string p2,
-                                           byte[] p3,
-                                           int p4,
-                                           string p5 );
+                                           string section,
+                                           string key,
+                                           string defaultValue,
+                                           byte[] returnedString,
+                                           int size,
+                                           string filepath );
     }
 }
