@@ -97,7 +97,7 @@ namespace Selrevik.DataDom
             }
             else
             {
-                throw new Exception(ProtectionHelper.DecodeBase64Unicode("In0VX6Ju+lEsACJ9FV8NTv2AJ1mOTg==") + Convert.ToString((int) (this.Count - 1)) + ProtectionHelper.DecodeBase64Unicode("LAANTv2AD1yOTjAA"));
+                throw new Exception(ProtectionHelper.DecodeBase64Unicode("In0VX6Ju+lEsACJ9FV8NTv2AJ1mOTg==") + Convert.ToString(this.Count - 1) + ProtectionHelper.DecodeBase64Unicode("LAANTv2AD1yOTjAA"));
             }
         }
 
@@ -141,7 +141,7 @@ namespace Selrevik.DataDom
             {
                 if (!((DataBase) base.List[i]).IsExists)
                 {
-                    base.List.Remove((DataBase) base.List[i]);
+                    base.List.Remove(base.List[i]);
                 }
             }
         }
