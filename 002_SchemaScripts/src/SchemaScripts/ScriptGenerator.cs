@@ -68,14 +68,14 @@ namespace SchemaScripts
             if (code != null)
             {
                 // The code-to-index lookup is built once and cached in the shared static
-                // CounterTables.NameCounts. Later calls reuse it. Adding a new type code means
+                // LookupTables.TypeCodeIndexes. Later calls reuse it. Adding a new type code means
                 // changing both this table and the switch below, because the index numbers must
                 // line up.
-                if (CounterTables.NameCounts == null)
+                if (LookupTables.TypeCodeIndexes == null)
                 {
-                    typeIndexes = new Dictionary<string, int>(12); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAzADAA"), 0); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQA3AA=="), 1); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MgA="), 2); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MwA="), 3); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NAA="), 4); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NQA="), 5); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NgA="), 6); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NwA="), 7); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAxAA=="), 8); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NwAyAA=="), 9); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAzADEA"), 10); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAyADgA"), 11); CounterTables.NameCounts = typeIndexes; }
+                    typeIndexes = new Dictionary<string, int>(12); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAzADAA"), 0); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQA3AA=="), 1); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MgA="), 2); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MwA="), 3); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NAA="), 4); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NQA="), 5); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NgA="), 6); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NwA="), 7); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAxAA=="), 8); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NwAyAA=="), 9); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAzADEA"), 10); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAyADgA"), 11); LookupTables.TypeCodeIndexes = typeIndexes; }
                 {
-                    if (CounterTables.NameCounts.TryGetValue(code, out index))
+                    if (LookupTables.TypeCodeIndexes.TryGetValue(code, out index))
                     {
                         switch (index)
                         {

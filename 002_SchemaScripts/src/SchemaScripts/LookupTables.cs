@@ -4,11 +4,11 @@ namespace SchemaScripts
     /// <summary>
     /// Lookup caches that ScriptGenerator fills on first use and reads afterwards.
     /// </summary>
-    internal static class CounterTables
+    internal static class LookupTables
     {
         /// <summary>
         /// Type code to switch index for ScriptGenerator.MapOleDbType; null until its first call.
         /// </summary>
-        internal static Dictionary<string, int> NameCounts;
+        internal static Dictionary<string, int> TypeCodeIndexes;
     }
 }
