@@ -59,13 +59,12 @@ namespace SchemaScripts
         private static string MapOleDbType(string typeCode, string maxLength)
         {
             string typeName = "";
-            string code = typeCode;
             Dictionary<string, int> typeIndexes;
             int index;
 
             // A null type code falls through and yields "". So does any code missing from the
             // lookup table.
-            if (code != null)
+            if (typeCode != null)
             {
                 // The code-to-index lookup is built once and cached in the shared static
                 // LookupTables.TypeCodeIndexes. Later calls reuse it. Adding a new type code means
@@ -75,7 +74,7 @@ namespace SchemaScripts
                 {
                     typeIndexes = new Dictionary<string, int>(12); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAzADAA"), 0); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQA3AA=="), 1); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MgA="), 2); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MwA="), 3); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NAA="), 4); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NQA="), 5); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NgA="), 6); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NwA="), 7); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAxAA=="), 8); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("NwAyAA=="), 9); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAzADEA"), 10); typeIndexes.Add(ProtectionHelper.DecodeBase64Unicode("MQAyADgA"), 11); LookupTables.TypeCodeIndexes = typeIndexes; }
                 {
-                    if (LookupTables.TypeCodeIndexes.TryGetValue(code, out index))
+                    if (LookupTables.TypeCodeIndexes.TryGetValue(typeCode, out index))
                     {
                         switch (index)
                         {
@@ -182,11 +181,10 @@ namespace SchemaScripts
             }
             else
             {
-                string code = typeCode;
                 // For this one type code a clause is produced only when the default starts and
                 // ends with the same delimiter, and it holds the text between the two. Any other
                 // value of that type, a lone delimiter included, leaves the clause empty.
-                if (code == ProtectionHelper.DecodeBase64Unicode("MQAzADAA"))
+                if (typeCode == ProtectionHelper.DecodeBase64Unicode("MQAzADAA"))
                 {
                     // Substring(0, 1) throws if defaultValue is empty, but the earlier empty check
                     // stops that case from reaching here.
@@ -195,7 +193,7 @@ namespace SchemaScripts
                         clause = ProtectionHelper.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAA") + defaultValue.Substring(1, defaultValue.Length - 2);
                     }
                 }
-                else if (code == ProtectionHelper.DecodeBase64Unicode("MQAyADgA"))
+                else if (typeCode == ProtectionHelper.DecodeBase64Unicode("MQAyADgA"))
                 {
                     clause = ProtectionHelper.DecodeBase64Unicode("IABEAGUAZgBhAHUAbAB0ACAAMAB4AA==") + defaultValue;
                 }
@@ -287,66 +285,59 @@ namespace SchemaScripts
         {
             using (OleDbConnection connection = new OleDbConnection(connectionString))
             {
-                try
+                connection.Open();
+                DataTable result = new DataTable();
+                result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AeABoAA=="));
+                result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA="));
+                result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA="));
+                result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AYgBzAA=="));
+                result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("aQBzAGkAZABlAG4AdABpAHQAeQA="));
+                result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA"));
+                result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("bQBhAHgAYgB5AHQAZQA="));
+                result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("aQBzAG4AdQBsAGwA"));
+                result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("ZABlAHMAYwByAGkAcAB0AGkAbwBuAA=="));
+                result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("ZABlAGYAYQB1AGwAdAA="));
+                // The four restrictions are catalog, schema, table and column. Only the table
+                // is restricted, so every column of the table comes back.
+                object[] values = new object[10]; DataTable schemaColumns = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, tableName, null });
+                foreach (DataRow schemaRow in schemaColumns.Rows)
                 {
-                    connection.Open();
-                    DataTable result = new DataTable();
-                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AeABoAA=="));
-                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AbgBhAG0AZQA="));
-                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AdAB5AHAAZQA="));
-                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("YwBvAGwAdQBtAG4AYgBzAA=="));
-                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("aQBzAGkAZABlAG4AdABpAHQAeQA="));
-                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("bQBhAHgAbABlAG4AZwB0AGgA"));
-                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("bQBhAHgAYgB5AHQAZQA="));
-                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("aQBzAG4AdQBsAGwA"));
-                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("ZABlAHMAYwByAGkAcAB0AGkAbwBuAA=="));
-                    result.Columns.Add(ProtectionHelper.DecodeBase64Unicode("ZABlAGYAYQB1AGwAdAA="));
-                    // The four restrictions are catalog, schema, table and column. Only the table
-                    // is restricted, so every column of the table comes back.
-                    object[] values = new object[10]; DataTable schemaColumns = connection.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, tableName, null });
-                    foreach (DataRow schemaRow in schemaColumns.Rows)
+                    string keyFlag = "";
+                    // The key flag comes from a separate KeyInfo reader, because the Columns
+                    // schema rowset does not carry it. The reader is opened again for every
+                    // column, so a table with N columns runs N schema-only reads.
+                    using (OleDbCommand command = new OleDbCommand())
                     {
-                        string keyFlag = "";
-                        // The key flag comes from a separate KeyInfo reader, because the Columns
-                        // schema rowset does not carry it. The reader is opened again for every
-                        // column, so a table with N columns runs N schema-only reads.
-                        using (OleDbCommand command = new OleDbCommand())
+                        DataTable readerSchema = null;
+                        command.Connection = connection;
+                        command.CommandType = CommandType.TableDirect;
+                        command.CommandText = tableName;
+                        using (OleDbDataReader reader = command.ExecuteReader(CommandBehavior.SchemaOnly | CommandBehavior.KeyInfo))
                         {
-                            DataTable readerSchema = null;
-                            command.Connection = connection;
-                            command.CommandType = CommandType.TableDirect;
-                            command.CommandText = tableName;
-                            using (OleDbDataReader reader = command.ExecuteReader(CommandBehavior.SchemaOnly | CommandBehavior.KeyInfo))
+                            readerSchema = reader.GetSchemaTable();
+                            foreach (DataRow readerRow in readerSchema.Rows)
                             {
-                                readerSchema = reader.GetSchemaTable();
-                                foreach (DataRow readerRow in readerSchema.Rows)
-                                {
-                                    // Matches the reader's schema row to the current column by
-                                    // name and stops at the first match. If no name matches, the
-                                    // key flag stays "".
-                                    if (readerRow[ProtectionHelper.DecodeBase64Unicode("QwBvAGwAdQBtAG4ATgBhAG0AZQA=")].ToString() == schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBOAEEATQBFAA==")].ToString()) { keyFlag = bool.Parse(readerRow[ProtectionHelper.DecodeBase64Unicode("SQBzAEsAZQB5AA==")].ToString()) ? ProtectionHelper.DecodeBase64Unicode("GiI=") : ""; break; }
-                                }
-                                reader.Close();
-                                readerSchema.Dispose();
-                                readerSchema = null;
+                                // Matches the reader's schema row to the current column by
+                                // name and stops at the first match. If no name matches, the
+                                // key flag stays "".
+                                if (readerRow[ProtectionHelper.DecodeBase64Unicode("QwBvAGwAdQBtAG4ATgBhAG0AZQA=")].ToString() == schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBOAEEATQBFAA==")].ToString()) { keyFlag = bool.Parse(readerRow[ProtectionHelper.DecodeBase64Unicode("SQBzAEsAZQB5AA==")].ToString()) ? ProtectionHelper.DecodeBase64Unicode("GiI=") : ""; break; }
                             }
+                            reader.Close();
+                            readerSchema.Dispose();
+                            readerSchema = null;
                         }
-                        DataRow newRow = result.NewRow();
-                        // values[3] and values[4] both take the key flag. The identity check in
-                        // GetKeyColumns and the skip check in GenerateInsertScript therefore act
-                        // on the same key information. Nullability is stored in the same way: a
-                        // marker string when the column is nullable, "" when it is not.
-                        values[0] = schemaRow[ProtectionHelper.DecodeBase64Unicode("TwBSAEQASQBOAEEATABfAFAATwBTAEkAVABJAE8ATgA=")]; values[1] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBOAEEATQBFAA==")]; values[2] = schemaRow[ProtectionHelper.DecodeBase64Unicode("RABhAHQAYQBfAFQAeQBwAGUA")]; values[3] = keyFlag; values[4] = keyFlag; values[5] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBIAEEAUgBBAEMAVABFAFIAXwBNAEEAWABJAE0AVQBNAF8ATABFAE4ARwBUAEgA")]; values[6] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBIAEEAUgBBAEMAVABFAFIAXwBPAEMAVABFAFQAXwBMAEUATgBHAFQASAA=")]; values[7] = bool.Parse(schemaRow[ProtectionHelper.DecodeBase64Unicode("SQBTAF8ATgBVAEwATABBAEIATABFAA==")].ToString()) ? ProtectionHelper.DecodeBase64Unicode("GiI=") : ""; values[8] = schemaRow[ProtectionHelper.DecodeBase64Unicode("RABFAFMAQwBSAEkAUABUAEkATwBOAA==")]; values[9] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBEAEUARgBBAFUATABUAA==")]; newRow.ItemArray = values; result.Rows.Add(newRow);
                     }
-                    schemaColumns.Dispose(); schemaColumns = null;
-                    connection.Close();
-                    connection.Dispose();
-                    return result;
+                    DataRow newRow = result.NewRow();
+                    // values[3] and values[4] both take the key flag. The identity check in
+                    // GetKeyColumns and the skip check in GenerateInsertScript therefore act
+                    // on the same key information. Nullability is stored in the same way: a
+                    // marker string when the column is nullable, "" when it is not.
+                    values[0] = schemaRow[ProtectionHelper.DecodeBase64Unicode("TwBSAEQASQBOAEEATABfAFAATwBTAEkAVABJAE8ATgA=")]; values[1] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBOAEEATQBFAA==")]; values[2] = schemaRow[ProtectionHelper.DecodeBase64Unicode("RABhAHQAYQBfAFQAeQBwAGUA")]; values[3] = keyFlag; values[4] = keyFlag; values[5] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBIAEEAUgBBAEMAVABFAFIAXwBNAEEAWABJAE0AVQBNAF8ATABFAE4ARwBUAEgA")]; values[6] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBIAEEAUgBBAEMAVABFAFIAXwBPAEMAVABFAFQAXwBMAEUATgBHAFQASAA=")]; values[7] = bool.Parse(schemaRow[ProtectionHelper.DecodeBase64Unicode("SQBTAF8ATgBVAEwATABBAEIATABFAA==")].ToString()) ? ProtectionHelper.DecodeBase64Unicode("GiI=") : ""; values[8] = schemaRow[ProtectionHelper.DecodeBase64Unicode("RABFAFMAQwBSAEkAUABUAEkATwBOAA==")]; values[9] = schemaRow[ProtectionHelper.DecodeBase64Unicode("QwBPAEwAVQBNAE4AXwBEAEUARgBBAFUATABUAA==")]; newRow.ItemArray = values; result.Rows.Add(newRow);
                 }
-                catch
-                {
-                    throw;
-                }
+                schemaColumns.Dispose(); schemaColumns = null;
+                connection.Close();
+                connection.Dispose();
+                return result;
             }
         }
         /// <summary>
@@ -399,8 +390,7 @@ namespace SchemaScripts
             columnList = columnList.Substring(0, columnList.Length - 1);
             query = query + columnList + ProtectionHelper.DecodeBase64Unicode("KQAgAFYAYQBsAHUAZQBzACgAJwAgAGEAcwAgAHQALAA=") + valueList + ProtectionHelper.DecodeBase64Unicode("JwApACcAIABhAHMAIABlAGQAcwAgAEYAcgBvAG0AIABbAA==") + tableName + ProtectionHelper.DecodeBase64Unicode("XQA=");
             data = null; result = "";
-            adapter = new OleDbDataAdapter(query, connectionString);
-            using (OleDbDataAdapter ownedAdapter = adapter)
+            using (adapter = new OleDbDataAdapter(query, connectionString))
             {
                 dataSet = new DataSet();
                 adapter.Fill(dataSet, tableName);
